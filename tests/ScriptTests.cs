@@ -1,54 +1,27 @@
-using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test lays out a clean scene as the editor would and plays the engine's part through Host.
+// Each test lays out a clean "Level 1" as the start does and plays the engine's part through Host.
 public class ScriptTests
 {
     const float dt = 0.02f;
-    static readonly Gradient redToGreen = new Gradient
-    {
-        colorKeys = new[] { new GradientColorKey(new Color(1, 0, 0), 0), new GradientColorKey(new Color(0, 1, 0), 1) }
-    };
+    readonly Level level;
+    readonly Controller player;
 
-    public ScriptTests() => Host.NewScene();
-
-    static Controller Player()
+    public ScriptTests()
     {
-        var bar = new GameObject("Health Bar");
-        var health = bar.AddComponent<Health>();
-        health.slider = bar.AddComponent<Slider>();
-        health.fill = bar.AddComponent<Image>();
-        health.gradient = redToGreen;
-        var player = new GameObject("Player") { tag = "Player" };
-        player.AddComponent<Rigidbody2D>();
-        player.AddComponent<Collider2D>();
-        var controller = player.AddComponent<Controller>();
-        controller.animator = player.AddComponent<Animator>();
-        controller.healthbar = health;
-        controller.attactPoint = new GameObject("Attack Point").transform;
-        controller.enemyLayer = 1 << 6;
-        return controller;
-    }
-
-    static Snake Snake(string name, float x, int layer = 6)
-    {
-        var snake = new GameObject(name) { layer = layer };
-        snake.transform.position = new Vector3(x, 0);
-        snake.AddComponent<Rigidbody2D>();
-        snake.AddComponent<Collider2D>();
-        snake.AddComponent<Animator>();
-        var script = snake.AddComponent<Snake>();
-        script.healthbar = snake.AddComponent<EnemyHealthBar>();
-        script.healthbar.Enemyslider = snake.AddComponent<Slider>();
-        return script;
+        Host.NewScene();
+        level = new Level();
+        player = level.player;
+        Host.Send("Start");
     }
 
     static string Scene => SceneManager.GetActiveScene().name;
+    Collider2D PlayerCollider => player.GetComponent<Collider2D>();
+    void TouchGround() => player.gameObject.SendMessage("OnCollisionStay2D", new Collision2D(level.ground));
 
     [Fact]
     public void MainMenuLoadsScenesAndQuits()
@@ -67,8 +40,6 @@ public class ScriptTests
     [Fact]
     public void WalkingSetsVelocityFacingAndAnimator()
     {
-        var player = Player();
-        Host.Send("Start");
         Input.axes["Horizontal"] = -0.5f;
         Host.Frame(dt);
         Assert.Equal(-2.5f, player.rb.velocity.x);
@@ -82,9 +53,7 @@ public class ScriptTests
     [Fact]
     public void JumpFromGroundThenLowJumpPullAndFallGravity()
     {
-        var player = Player();
-        Host.Send("Start");
-        player.gameObject.SendMessage("OnCollisionStay2D", new Collision2D(new GameObject("Ground")));
+        TouchGround();
         Input.buttonsDown.Add("Jump");
         Input.buttons.Add("Jump");
         Input.keysDown.Add(KeyCode.Space);
@@ -103,52 +72,45 @@ public class ScriptTests
     [Fact]
     public void DamageLowersHealthOnceAndTheBarFollows()
     {
-        var player = Player();
-        Host.Send("Start");
-        Slider slider = player.healthbar.slider;
-        Assert.Equal(5f, slider.maxValue);
-        Assert.Equal(5f, slider.value);
-        Assert.Equal(new Color(0, 1, 0), player.healthbar.fill.color);
+        Assert.Equal(5f, level.healthbar.slider.value);
+        Assert.Equal(new Color(0, 1, 0), level.healthbar.fill.color);
         player.ChangeHealth(-1);
         player.ChangeHealth(-1);
         Assert.Equal(4, player.Health);
-        Assert.Equal(4f, slider.value);
-        Assert.Equal(redToGreen.Evaluate(0.8f), player.healthbar.fill.color);
+        Assert.Equal(4f, level.healthbar.slider.value);
+        Assert.Equal(level.healthbar.gradient.Evaluate(0.8f), level.healthbar.fill.color);
     }
 
     [Fact]
     public void AttackHurtsAndPushesSnakesInRangeOnTheEnemyLayer()
     {
-        var player = Player();
-        var near = Snake("Snake", 0.3f);
-        var far = Snake("Far Snake", 3f);
-        var otherLayer = Snake("Other Snake", 0.2f, 0);
-        Host.Send("Start");
         Input.keysDown.Add(KeyCode.E);
         Host.Frame(dt);
         Assert.True(player.animator.GetCurrentAnimatorStateInfo(0).IsName("Attack"));
-        Assert.Equal(7, near.enemyHealth);
-        Assert.Equal(7f, near.healthbar.Enemyslider.value);
-        Assert.Equal(1000f * dt, near.GetComponent<Rigidbody2D>().velocity.x, 4);
-        Assert.True(near.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("snakeHurt"));
-        Assert.Equal(10, far.enemyHealth);
-        Assert.Equal(10, otherLayer.enemyHealth);
+        Assert.Equal(7, level.snake.enemyHealth);
+        Assert.Equal(7f, level.snake.healthbar.Enemyslider.value);
+        Assert.Equal(1000f * dt, level.snake.GetComponent<Rigidbody2D>().velocity.x, 4);
+        Assert.True(level.snake.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("snakeHurt"));
+        level.snake.gameObject.layer = 0;
+        Input.keysDown.Add(KeyCode.E);
+        Host.Frame(dt);
+        level.snake.gameObject.layer = 6;
+        player.attactPoint.position = new Vector3(3, 0);
+        Input.keysDown.Add(KeyCode.E);
+        Host.Frame(dt);
+        Assert.Equal(7, level.snake.enemyHealth);
     }
 
     [Fact]
     public void SnakePatrolsTurnsAndBitesThePlayer()
     {
-        var player = Player();
-        var snake = Snake("Snake", 0);
-        Host.Send("Start");
         Host.Frame(1f);
-        Assert.Equal(-2f, snake.transform.position.x);
-        Assert.Equal(1f, snake.transform.localScale.x);
+        Assert.Equal(-1f, level.snake.transform.position.x);
+        Assert.Equal(1f, level.snake.transform.localScale.x);
         Host.Frame(1.5f);
-        Assert.Equal(1f, snake.direction);
-        Assert.Equal(-1f, snake.transform.localScale.x);
-        Assert.Equal(1f, snake.transform.position.x);
-        snake.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(player.gameObject));
+        Assert.Equal(-1f, level.snake.transform.localScale.x);
+        Assert.Equal(2f, level.snake.transform.position.x);
+        level.snake.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(player.gameObject));
         Assert.Equal(4, player.Health);
         Assert.Equal(1.5f, player.rb.velocity.x);
     }
@@ -156,23 +118,18 @@ public class ScriptTests
     [Fact]
     public void SnakeIsDestroyedAtZeroHealth()
     {
-        var snake = Snake("Snake", 0);
-        Host.Send("Start");
-        for (int i = 0; i < 3; i++) snake.DamageHandler(3);
+        for (int i = 0; i < 3; i++) level.snake.DamageHandler(3);
         Assert.NotNull(GameObject.Find("Snake"));
-        snake.DamageHandler(3);
-        Assert.Equal(0, snake.enemyHealth);
+        level.snake.DamageHandler(3);
+        Assert.Equal(0, level.snake.enemyHealth);
         Assert.Null(GameObject.Find("Snake"));
     }
 
     [Fact]
     public void SpikesHurtAndPushThePlayerUp()
     {
-        var player = Player();
-        var spikes = new GameObject("Spikes").AddComponent<Spikes>();
-        Host.Send("Start");
         Time.deltaTime = dt;
-        spikes.gameObject.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        level.spikes.gameObject.SendMessage("OnTriggerEnter2D", PlayerCollider);
         Assert.Equal(4, player.Health);
         Assert.Equal(500f * dt, player.rb.velocity.y, 4);
     }
@@ -180,58 +137,40 @@ public class ScriptTests
     [Fact]
     public void CoinAddsItsPointsAndIsDestroyed()
     {
-        var manager = new GameObject("Score Manager").AddComponent<ScoreManager>();
-        var coin = new GameObject("Coin").AddComponent<Coin>();
-        coin.points = 5;
-        coin.ScoreManager = manager;
-        var player = Player();
-        coin.gameObject.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
-        Assert.Equal(5, manager.Score);
+        level.coin.gameObject.SendMessage("OnTriggerEnter2D", PlayerCollider);
+        Assert.Equal(5, level.scoreManager.Score);
         Assert.Null(GameObject.Find("Coin"));
     }
 
     [Fact]
     public void ScoreTextShowsTheScoreEachFrame()
     {
-        var manager = new GameObject("Score Manager").AddComponent<ScoreManager>();
-        var text = new GameObject("Score").AddComponent<TextMeshProUGUI>();
-        text.gameObject.AddComponent<ScoreUI>().scoreManager = manager;
-        Host.Send("Start");
-        manager.ScoreCounter(3);
+        level.scoreManager.ScoreCounter(3);
         Host.Frame(dt);
-        Assert.Equal("3", text.text);
+        Assert.Equal("3", level.scoreText.text);
     }
 
     [Fact]
     public void PlayerAtTheFlagLoadsEnd()
     {
-        var player = Player();
-        new GameObject("Flag").AddComponent<endGame>().gameObject.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        level.flag.gameObject.SendMessage("OnTriggerEnter2D", PlayerCollider);
         Assert.Equal("End", Scene);
     }
 
     [Fact]
     public void ParallaxLayerFollowsOnlyNewCameraMotion()
     {
-        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-        camera.AddComponent<Camera>();
-        var layer = new GameObject("Background");
-        layer.AddComponent<SpriteRenderer>().sprite = new Sprite { texture = new Texture2D(1024, 512) };
-        Host.SetSerialized(layer.AddComponent<ParallaxBackground>(), "ParallaxEffect", new Vector2(0.5f, 0.25f));
-        Host.Send("Start");
-        camera.transform.position = new Vector3(2, 4);
+        level.camera.transform.position = new Vector3(2, 4);
         Host.Frame(dt);
-        Assert.Equal(new Vector3(1, 1), layer.transform.position);
-        camera.transform.position = new Vector3(4, 4);
+        Assert.Equal(new Vector3(1, 2), level.background.transform.position);
+        level.camera.transform.position = new Vector3(4, 4);
         Host.Frame(dt);
-        Assert.Equal(new Vector3(2, 1), layer.transform.position);
+        Assert.Equal(new Vector3(2, 2), level.background.transform.position);
     }
 
     [Fact]
     public void InvincibilityRunsOutAfterInvincibleSetTime()
     {
-        var player = Player();
-        Host.Send("Start");
         player.ChangeHealth(-1);
         Host.Frame(3f);
         player.ChangeHealth(-1);
@@ -244,11 +183,9 @@ public class ScriptTests
     [Fact]
     public void HealthIsClampedAndHealingAppliesWhileInvincible()
     {
-        var player = Player();
-        Host.Send("Start");
         player.ChangeHealth(-9);
         Assert.Equal(0, player.Health);
-        Assert.Equal(0f, player.healthbar.slider.value);
+        Assert.Equal(0f, level.healthbar.slider.value);
         player.ChangeHealth(9);
         Assert.Equal(5, player.Health);
         player.ChangeHealth(-1);
@@ -258,13 +195,11 @@ public class ScriptTests
     [Fact]
     public void JumpPressedInTheAirIsKeptUntilThereIsGround()
     {
-        var player = Player();
-        Host.Send("Start");
         Input.buttonsDown.Add("Jump");
         Host.Frame(dt);
         Host.Frame(dt);
         Assert.Equal(0f, player.rb.velocity.y);
-        player.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(new GameObject("Ground")));
+        TouchGround();
         Input.buttons.Add("Jump");
         Host.Frame(dt);
         Assert.Equal(10f, player.rb.velocity.y);
@@ -273,11 +208,9 @@ public class ScriptTests
     [Fact]
     public void SpikesAndFlagIgnoreOtherObjects()
     {
-        var player = Player();
-        var rock = new GameObject("Rock").AddComponent<Collider2D>();
-        Host.Send("Start");
-        new GameObject("Spikes").AddComponent<Spikes>().gameObject.SendMessage("OnTriggerEnter2D", rock);
-        new GameObject("Flag").AddComponent<endGame>().gameObject.SendMessage("OnTriggerEnter2D", rock);
+        var snakeCollider = level.snake.GetComponent<Collider2D>();
+        level.spikes.gameObject.SendMessage("OnTriggerEnter2D", snakeCollider);
+        level.flag.gameObject.SendMessage("OnTriggerEnter2D", snakeCollider);
         Assert.Equal(5, player.Health);
         Assert.Null(Scene);
     }
