@@ -178,6 +178,7 @@ public class Controller: MonoBehaviour
         }
         // Clamped to 0..maxHealth, e.g. 1 + (-3) gives 0.
         currentHealth = Mathf.Clamp(currentHealth + amount,0,maxHealth);
+        healthbar.SetHealth(currentHealth);
 
         Debug.Log(currentHealth + "/" + maxHealth);
     }
