@@ -59,5 +59,4 @@ level.camera.transform.position += new Vector3(4, 1);
 Step("the camera follows");
 level.flag.gameObject.SendMessage("OnTriggerEnter2D", playerCollider);
 Step("reach the flag");
-Console.WriteLine("back at the menu");
 menu.Quit();

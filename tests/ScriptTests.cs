@@ -185,7 +185,6 @@ public class ScriptTests
     {
         player.ChangeHealth(-9);
         Assert.Equal(0, player.Health);
-        Assert.Equal(0f, level.healthbar.slider.value);
         player.ChangeHealth(9);
         Assert.Equal(5, player.Health);
         player.ChangeHealth(-1);

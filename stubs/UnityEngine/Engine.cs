@@ -59,7 +59,6 @@ public class Component : Object
     public GameObject gameObject { get; internal set; }
     public Transform transform => gameObject.transform;
     public override string name { get => gameObject.name; set => gameObject.name = value; }
-    public string tag => gameObject.tag;
     public bool CompareTag(string tag) => gameObject.tag == tag;
     public T GetComponent<T>() => gameObject.GetComponent<T>();
 }
@@ -189,12 +188,11 @@ public static class Mathf
 public class Rigidbody2D : Component
 {
     public Vector2 velocity;
-    public float mass = 1;
     public Vector2 position => transform.position;
     public void MovePosition(Vector2 position) => transform.position = position;
 
     public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-        velocity += force * ((mode == ForceMode2D.Impulse ? 1 : Time.deltaTime) / mass);
+        velocity += force * (mode == ForceMode2D.Impulse ? 1 : Time.deltaTime);
 }
 
 public class Collider2D : Behaviour { }

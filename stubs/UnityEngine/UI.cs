@@ -4,10 +4,10 @@ namespace UnityEngine.UI
     public class Slider : MonoBehaviour
     {
         float current;
-        public float minValue, maxValue = 1;
-        // Kept inside [minValue, maxValue], as Unity's slider does.
-        public float value { get => current; set => current = System.Math.Max(minValue, System.Math.Min(maxValue, value)); }
-        public float normalizedValue => maxValue == minValue ? 0 : (current - minValue) / (maxValue - minValue);
+        public float maxValue = 1;
+        // Kept inside [0, maxValue], as Unity's slider does.
+        public float value { get => current; set => current = System.Math.Max(0, System.Math.Min(maxValue, value)); }
+        public float normalizedValue => maxValue == 0 ? 0 : current / maxValue;
     }
 
     public class Image : MonoBehaviour
