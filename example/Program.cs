@@ -28,7 +28,7 @@ void Step(string what, int frames = 1)
 void Land()
 {
     player.rb.velocity = new Vector2(player.rb.velocity.x, 0);
-    player.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(level.ground));
+    player.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(level.ground, Vector2.up));
 }
 
 Input.axes["Horizontal"] = 1;

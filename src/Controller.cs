@@ -52,7 +52,7 @@ public class Controller: MonoBehaviour
     {
         playerInput.x = Input.GetAxis("Horizontal");
         playerInput.y = Input.GetAxis("Vertical");
-        // Latched with OR so a press between physics steps is not lost; Jump clears it.
+        // Latched with OR so a press between physics steps is not lost; the next physics step clears it.
         jump = jump || Input.GetButtonDown("Jump");
         
         AttackButton = Input.GetKeyDown(KeyCode.E);
@@ -92,8 +92,9 @@ public class Controller: MonoBehaviour
             rb.velocity += new Vector2(0f, 2f) * Physics2D.gravity.y * (lowJumpMultiplier - 1) * Time.deltaTime;
         }
 
-        // Reset each step; OnCollisionStay2D sets it again while any contact remains.
+        // Reset each step; OnCollisionStay2D sets it again while a contact from below remains.
         onGround = false;
+        jump = false;
 
         if(playerInput.x > 0)
         {
@@ -139,8 +140,8 @@ public class Controller: MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D collision)
     {
-        // Any collision counts as ground, including walls and snakes.
-        onGround = true;
+        // Only a contact from below counts as ground, not walls or a snake's side.
+        onGround = onGround || collision.GetContact(0).normal.y > 0.5f;
 
         if(collision.gameObject.tag == "spikes")
         {
@@ -151,7 +152,7 @@ public class Controller: MonoBehaviour
 
     void OnCollisionStay2D(Collision2D collision)
     {
-        onGround = true;
+        onGround = onGround || collision.GetContact(0).normal.y > 0.5f;
         
     }
 

@@ -21,7 +21,7 @@ public class ScriptTests
 
     static string Scene => SceneManager.GetActiveScene().name;
     Collider2D PlayerCollider => player.GetComponent<Collider2D>();
-    void TouchGround() => player.gameObject.SendMessage("OnCollisionStay2D", new Collision2D(level.ground));
+    void TouchGround() => player.gameObject.SendMessage("OnCollisionStay2D", new Collision2D(level.ground, Vector2.up));
 
     [Fact]
     public void MainMenuLoadsScenesAndQuits()
@@ -192,8 +192,9 @@ public class ScriptTests
     }
 
     [Fact]
-    public void JumpPressedInTheAirIsKeptUntilThereIsGround()
+    public void JumpNeedsGroundBelowAndAFreshPress()
     {
+        player.gameObject.SendMessage("OnCollisionStay2D", new Collision2D(level.snake.gameObject, Vector2.right));
         Input.buttonsDown.Add("Jump");
         Host.Frame(dt);
         Host.Frame(dt);
@@ -201,7 +202,7 @@ public class ScriptTests
         TouchGround();
         Input.buttons.Add("Jump");
         Host.Frame(dt);
-        Assert.Equal(10f, player.rb.velocity.y);
+        Assert.Equal(0f, player.rb.velocity.y);
     }
 
     [Fact]

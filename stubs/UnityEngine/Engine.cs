@@ -197,10 +197,18 @@ public class Rigidbody2D : Component
 
 public class Collider2D : Behaviour { }
 
+public struct ContactPoint2D
+{
+    public Vector2 normal;
+}
+
+// normal: from the other object to this one.
 public class Collision2D
 {
+    ContactPoint2D contact;
     public GameObject gameObject { get; }
-    public Collision2D(GameObject other) => gameObject = other;
+    public Collision2D(GameObject other, Vector2 normal = default) { gameObject = other; contact.normal = normal; }
+    public ContactPoint2D GetContact(int index) => contact;
 }
 
 public static class Physics2D
