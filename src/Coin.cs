@@ -8,8 +8,11 @@ public class Coin : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D other)
 
     {
-        // Any trigger collider counts as a pickup, not only the player.
-        ScoreManager.ScoreCounter(points);
-        Destroy(gameObject);
+        // Only the player picks it up.
+        if (other.CompareTag("Player"))
+        {
+            ScoreManager.ScoreCounter(points);
+            Destroy(gameObject);
+        }
     }
 }
