@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class ScoreManager: MonoBehaviour
 {
-    #region HEALTH
+    #region SCORE
     int scoreCount;
     public int Score{get{return scoreCount;}}
     
-    #endregion HEALTHC
+    #endregion SCORE
     #region FUNCTIONS
     /// <summary>
     /// Negative points lower the score; no upper bound is enforced.
